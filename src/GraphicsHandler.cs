@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Start and Update are empty, so attaching this has no effect.
+/// </summary>
+public class GraphicsHandler : MonoBehaviour {
+	
+	void Start() {
+	
+	}
+	
+	void Update() {
+	
+	}
+
+}
