@@ -231,10 +231,13 @@ public class JobTests
         Assert.Equal(0, PlayerPrefs.GetInt("LensFlare"));
         Assert.Equal(1f, Get<UIButton>("BloomButton").defaultColor.r);
         Assert.Equal(0.5f, Get<UIButton>("LensFlareButton").defaultColor.r);
+        Run("call BloomButton OnClick", "load 2", "wait 0.1");
+        Assert.False(Camera.main.GetComponent<BloomOptimized>().enabled || Camera.main.GetComponent<FlareLayer>().enabled);
+        PlayerPrefs.SetInt("Bloom", 1);
+        PlayerPrefs.SetInt("LensFlare", 1);
         PlayerPrefs.SetInt("HQLights", 1);
-        Run("load 2", "wait 0.1");
-        Assert.True(Camera.main.GetComponent<BloomOptimized>().enabled);
-        Assert.False(Camera.main.GetComponent<FlareLayer>().enabled);
+        Run("wait 0.1");
+        Assert.True(Camera.main.GetComponent<BloomOptimized>().enabled && Camera.main.GetComponent<FlareLayer>().enabled);
         Assert.Equal(1, QualitySettings.pixelLightCount);
     }
 
