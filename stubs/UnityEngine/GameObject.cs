@@ -29,14 +29,14 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             active = value;
-            if (value && !Engine.loading) Engine.Wake(this);
+            if (value) Engine.Wake(this);
         }
 
         public T AddComponent<T>() where T : Component, new()
         {
             T component = new T { gameObject = this };
             components.Add(component);
-            if (!Engine.loading) Engine.Wake(this);
+            Engine.Wake(this);
             return component;
         }
 

@@ -29,7 +29,7 @@ namespace UnityEngine
             copy.name = original.name + "(Clone)";
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            if (!Engine.loading) Engine.Wake(copy);
+            Engine.Wake(copy);
             return copy as T;
         }
 
