@@ -72,12 +72,18 @@ public class GameplayHandler : MonoBehaviour
 
 	}
 
+	private bool countDownStarted;
+
 	/// <summary>
 	/// Timeline from here: UI at 0 s, red light at 1 s, yellow at 2 s, green at 4 s. Control is
 	/// handed over at 4 s, when green shows.
 	/// </summary>
 	IEnumerator CountDown ()
 	{
+
+		// Runs once, whether the intro timer or SkipIntro starts it first.
+		if (countDownStarted) yield break;
+		countDownStarted = true;
 
 		player = GameObject.FindGameObjectWithTag("Player");
 

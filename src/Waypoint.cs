@@ -14,8 +14,8 @@ public class Waypoint : MonoBehaviour {
     void OnTriggerEnter (Collider col) {
 
         // The finish trigger does not count while fewer waypoints are marked than the current lap
-        // value.
-        if (isFinish && wpContainer.total < wpContainer.laps)
+        // value, capped at the number of other waypoints.
+        if (isFinish && wpContainer.total < Mathf.Min(wpContainer.laps, wpContainer.wp.Length - 1))
             return;
 
         // Only colliders on the "Vehicle" layer mark a waypoint.

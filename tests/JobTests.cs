@@ -172,6 +172,12 @@ public class JobTests
         Assert.Equal("01:00:00", board.goldTargetTimeLabel.text);
         Assert.Equal((game.currentDriftPoints + 500).ToString("0"), board.totalDriftCoinsLabel.text);
         Assert.Contains("ad: shown", output.ToString());
+        Run("call GameplayHandler RestartScene", "wait 9");
+        Get<WaypointsContainer>("Waypoints").targetLapCount = 4;
+        for (int lap = 0; lap < 3; lap++) Finish();
+        Assert.NotNull(GameObject.Find("Waypoints"));
+        Finish();
+        Assert.Null(GameObject.Find("Waypoints"));
     }
 
     [Fact]
