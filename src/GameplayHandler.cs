@@ -9,6 +9,7 @@ public class GameplayHandler : MonoBehaviour
 
 	private GameObject player;
 	private Camera mainCamera;
+	private bool countDownStarted;
 
 	public string animationStateName;
 
@@ -71,8 +72,6 @@ public class GameplayHandler : MonoBehaviour
 		StartCoroutine("CountDown");
 
 	}
-
-	private bool countDownStarted;
 
 	/// <summary>
 	/// Timeline from here: UI at 0 s, red light at 1 s, yellow at 2 s, green at 4 s. Control is
