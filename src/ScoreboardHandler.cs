@@ -77,18 +77,16 @@ public class ScoreboardHandler : MonoBehaviour {
 
         float minutes = 0f;
         float seconds = 0f;
-        float stacosec = 0f;
+        float hundredths = 0f;
 
         // Whole minutes and seconds come from the truncated time; the last field is hundredths.
         // Example: 75.42 gives "01:15:42".
         minutes = (int)time / 60;
         seconds = (int)time % 60;
-        stacosec = time * 100f;
-        stacosec %= 100f;
+        hundredths = time * 100f;
+        hundredths %= 100f;
 
-        string a = string.Format("{0:00}:{1:00}:{2:00}", minutes, seconds, stacosec);
-
-        return a;
+        return string.Format("{0:00}:{1:00}:{2:00}", minutes, seconds, hundredths);
 
     }
 }
