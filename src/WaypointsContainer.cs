@@ -53,9 +53,9 @@ public class WaypointsContainer : MonoBehaviour {
 
         if(laps >= targetLapCount) {
 
-            GameplayHandler targetLap = FindObjectOfType<GameplayHandler>();
+            GameplayHandler gameplay = FindObjectOfType<GameplayHandler>();
 
-            targetLap.FinishedLevel();
+            gameplay.FinishedLevel();
 
             // Destroying this object stops Update, so FinishedLevel runs only once.
             Destroy(this.gameObject);
