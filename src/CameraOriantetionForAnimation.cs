@@ -25,10 +25,10 @@ public class CameraOriantetionForAnimation : MonoBehaviour {
 		distance = Vector3.Distance (spawner.position, target.position);
 
 		// Follow speed grows with distance: 10 units gives 0.5, and 20 or more gives 1.
-		float steering = Mathf.Lerp (0f, 1f, distance / 20f);
+		float followSpeed = Mathf.Lerp (0f, 1f, distance / 20f);
 
 		// Only z moves, easing toward distance minus firstDistance.
-		transform.position = new Vector3 (transform.position.x, transform.position.y, Mathf.Lerp (transform.position.z, distance-firstDistance, Time.deltaTime * steering));
+		transform.position = new Vector3 (transform.position.x, transform.position.y, Mathf.Lerp (transform.position.z, distance-firstDistance, Time.deltaTime * followSpeed));
 	}
 
 }
