@@ -3,12 +3,12 @@ using UnityEngine.UI;
 
 public class ImageEffects_Bloom : MonoBehaviour {
 
-	UIButton sprite;
+	UIButton button;
 	Color defCol;
 
 	void Awake () {
-		sprite = GetComponent<UIButton>();
-		defCol = sprite.defaultColor;
+		button = GetComponent<UIButton>();
+		defCol = button.defaultColor;
 		// Bloom starts off on first run.
 		if (!PlayerPrefs.HasKey ("Bloom")) {
 			PlayerPrefs.SetInt("Bloom", 0);
@@ -30,11 +30,11 @@ public class ImageEffects_Bloom : MonoBehaviour {
 	void Update() {
 		if(PlayerPrefs.GetInt("Bloom") == 1)
 		{
-			sprite.defaultColor = new Color(1,1,1,1);
+			button.defaultColor = new Color(1,1,1,1);
 		}
 		if(PlayerPrefs.GetInt("Bloom") == 0)
 		{
-			sprite.defaultColor = defCol;
+			button.defaultColor = defCol;
 		}
 	}
 }

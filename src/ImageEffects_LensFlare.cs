@@ -3,12 +3,12 @@ using UnityEngine.UI;
 
 public class ImageEffects_LensFlare: MonoBehaviour {
 	
-	UIButton sprite;
+	UIButton button;
 	Color defCol;
 	
 	void Awake () {
-		sprite = GetComponent<UIButton>();
-		defCol = sprite.defaultColor;
+		button = GetComponent<UIButton>();
+		defCol = button.defaultColor;
 		// Lens flare starts on on first run.
 		if (!PlayerPrefs.HasKey ("LensFlare")) {
 			PlayerPrefs.SetInt("LensFlare", 1);
@@ -33,11 +33,11 @@ public class ImageEffects_LensFlare: MonoBehaviour {
 	void Update() {
 		if(PlayerPrefs.GetInt("LensFlare") == 1)
 		{
-			sprite.defaultColor = new Color(1,1,1,1);
+			button.defaultColor = new Color(1,1,1,1);
 		}
 		if(PlayerPrefs.GetInt("LensFlare") == 0)
 		{
-			sprite.defaultColor = defCol;
+			button.defaultColor = defCol;
 		}
 	}
 }
