@@ -24,8 +24,7 @@ public class CarList : MonoBehaviour {
 
 	void Awake()
 	{
-		int s = System.Enum.GetValues(typeof(CarsList)).Length;
-		playerCars = new GameObject[s];
+		playerCars = new GameObject[System.Enum.GetValues(typeof(CarsList)).Length];
 
 		// Loads one prefab per enum value from Resources/PlayerCars, named after the value; a
 		// missing asset leaves a null entry.
