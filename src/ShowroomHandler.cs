@@ -11,7 +11,6 @@ public class ShowroomHandler : MonoBehaviour {
 	// Use this for initialization
 	private void Start () {
 
-        cars = new GameObject[CarList.Instance.playerCars.Length];
         cars = CarList.Instance.playerCars;
 
         currentCar = GameObject.FindGameObjectWithTag("Player");
@@ -78,7 +77,7 @@ public class ShowroomHandler : MonoBehaviour {
         if (currentCar)
             Destroy(currentCar);
 
-        currentCar = Instantiate(cars[carIndex], transform.position, transform.rotation) as GameObject;
+        currentCar = Instantiate(cars[carIndex], transform.position, transform.rotation);
 
         currentCar.AddComponent<MainMenuCarMovement>();
 

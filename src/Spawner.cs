@@ -18,11 +18,9 @@ public class Spawner : MonoBehaviour {
         // An unsaved selection reads as 0, the first car in the list.
         int index = PlayerPrefs.GetInt("SelectedCarIndex");
 
-        GameObject[] cars = new GameObject[carlist.playerCars.Length];
+        GameObject[] cars = carlist.playerCars;
 
-        cars = carlist.playerCars;
-
-        GameObject new_player = (GameObject)Instantiate(cars[index], transform.position, transform.rotation); // Spawn the car.
+        GameObject new_player = Instantiate(cars[index], transform.position, transform.rotation); // Spawn the car.
 
         new_player.AddComponent<RCCDriftController>();
 
