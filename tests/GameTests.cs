@@ -7,13 +7,13 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>The jobs of shared/DESIGN.md section 8, through the host's scenes and commands.</summary>
-public class JobTests
+/// <summary>The game played through the host's scenes and commands.</summary>
+public class GameTests
 {
     readonly Host host = new Host();
     readonly StringWriter output = new StringWriter();
 
-    public JobTests()
+    public GameTests()
     {
         PlayerPrefs.DeleteAll();
         Time.timeScale = 1f;
